@@ -5,6 +5,10 @@ namespace Controllers
 {
     public class CameraConfigController : BaseController
     {
+        void Start()
+        {
+            LoadConfig();
+        }
 
         /// <summary>
         /// Fits a 1:1 viewport in the window. At 1920x1080 the aspect is 1.78, giving a pillarbox

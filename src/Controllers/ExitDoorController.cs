@@ -4,7 +4,7 @@ namespace Controllers
 {
 	/// <summary>
 	/// Exit sequence: the player touches the door and is tweened onto it over 1 s, then parented,
-	/// and the door is released to physics. At the top limit, GameRetry loads.
+	/// and the door is released to physics. At the top limit, the result is stored.
 	/// </summary>
 	public class ExitDoorController : BaseController
 	{
@@ -52,9 +52,32 @@ namespace Controllers
             gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
 		}
 
+		/// <summary>
+		/// Stores the result; at the green star the next allowed level is unlocked and made
+		/// current, or, past the last one, FinalGame loads instead of GameRetry.
+		/// </summary>
 		void PlayerExitEnd()
 		{
-            Application.LoadLevel("GameRetry");
+            var scene = "GameRetry";
+            GameState.Level.Score = GameState.MaxScore;
+            GameState.Level.ScoreHistory = GameState.Player.Score;
+            Factories.LevelFactory.Save();
+
+            if (GameState.MarketScore >= GameState.Level.GetMinScore(1))
+            {
+                var next = GameState.AllowedLevels.Find(level => level.Name == GameState.Level.GetSimulateNext().Name);
+                if (next != null)
+                {
+                    Factories.LevelFactory.Save(next);
+                    GameState.Level.LoadNext();
+                    Factories.GameFactory.Save();
+                }
+                else
+                    scene = "FinalGame";
+            }
+
+            Factories.LevelFactory.SyncData();
+            Application.LoadLevel(scene);
         }
 
 		void OnCollisionEnter2D(Collision2D collision)
