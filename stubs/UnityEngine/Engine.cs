@@ -39,7 +39,7 @@ namespace UnityEngine
 				behaviour.awoken = true;
 				Call(behaviour, "Awake", null);
 			}
-			foreach (var behaviour in ready.Where(b => b && b.enabled))
+			foreach (var behaviour in ready.Where(b => b && b.enabled && b.gameObject.activeInHierarchy))
 			{
 				pending.Remove(behaviour);
 				behaviour.started = true;
