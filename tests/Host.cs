@@ -22,6 +22,7 @@ public abstract class HostTest
 		Application.systemLanguage = SystemLanguage.English;
 		Screen.width = 1920;
 		Screen.height = 1080;
+		Time.deltaTime = 0.02f;
 		foreach (var property in typeof(GameState).GetProperties().Where(p => p.Name != "Player" && p.Name != "Level"))
 			property.SetValue(null, property.PropertyType.IsValueType ? Activator.CreateInstance(property.PropertyType) : null);
 		typeof(MainMenuLoader).GetField("loaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
