@@ -6,8 +6,7 @@ namespace GoogleMobileAds.Api
 {
 	public enum AdPosition
 	{
-		Top,
-		Bottom
+		Top
 	}
 
 	public class AdSize

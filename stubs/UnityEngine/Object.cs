@@ -103,10 +103,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		private bool active = true;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		/// <summary>
 		/// A RectTransform among the components takes the place of the Transform.
 		/// </summary>
@@ -286,11 +282,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			return gameObject.GetComponentInParent<T>();
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, value, options);
 		}
 	}
 

@@ -37,11 +37,9 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public Vector2 offset { get; set; }
-
 		internal Vector2 center
 		{
-			get { return (Vector2)transform.position + offset; }
+			get { return transform.position; }
 		}
 
 		/// <summary>
