@@ -55,6 +55,16 @@ public abstract class HostTest
 		return sound;
 	}
 
+	/// <summary>
+	/// The services, started, and the game loaded: a new one where nothing is saved.
+	/// </summary>
+	protected static void NewGame()
+	{
+		Services();
+		Engine.Frame();
+		Factories.GameFactory.Load();
+	}
+
 	protected static Camera MainCamera(float x, float y)
 	{
 		var camera = Make("Main Camera", x, y, typeof(Camera));

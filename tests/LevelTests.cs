@@ -196,9 +196,7 @@ public class LevelTests : HostTest
 	[Fact]
 	public void ScorePanelTakesTheResetsAndTheClockRunsOut()
 	{
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		GameState.Player.Score = 99;
 		GameState.Player.Health = 2;
 		GameState.MarketScore = 30;

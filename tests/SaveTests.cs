@@ -36,9 +36,7 @@ public class SaveTests : HostTest
 			new BinaryFormatter().Serialize(file, new Tampered());
 		Assert.Null(Storage.LoadGame());
 
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		Assert.Equal("1A", GameState.Level.Name);
 		Assert.Equal(GameConfig.MaxHealth, GameState.Player.Health);
 	}
@@ -46,18 +44,14 @@ public class SaveTests : HostTest
 	[Fact]
 	public void CloudCopyIsSavedPreferredAndSynchronizedOnlyWhenAllowed()
 	{
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		GameFactory.Save();
 		GameState.Player.Health = 1;
 		Storage.SaveGame(GameState.Game);
 
 		Application.LoadLevel("GameMap");
 		Engine.Frame();
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		Assert.Equal(GameConfig.MaxHealth, GameState.Player.Health);
 
 		var remote = Path.Combine(Application.persistentDataPath, "cognito-remote");
@@ -75,9 +69,7 @@ public class SaveTests : HostTest
 	[Fact]
 	public void LevelResultsKeepTheBestScoreAndAllowSyncOnlyWhenBeaten()
 	{
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		LevelFactory.Save(new LevelModel(1, 'A') { ScoreHistory = 50 });
 		GameState.AllowedSyncData = false;
 
@@ -107,9 +99,7 @@ public class SaveTests : HostTest
 	[Fact]
 	public void HealthRefillsOnlyOnceTheWaitHasPassed()
 	{
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
+		NewGame();
 		GameState.Player.Health = 0;
 		PlayerFactory.AddWaitTime();
 		Assert.True(GameState.Player.WaitHealth > DateTime.Now);

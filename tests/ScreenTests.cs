@@ -11,13 +11,6 @@ using Xunit;
 
 public class ScreenTests : HostTest
 {
-	private static void NewGame()
-	{
-		Services();
-		Engine.Frame();
-		GameFactory.Load();
-	}
-
 	private static LevelItemController Tile(string name, int number, bool enabled, float x)
 	{
 		var tile = Make(name, x, 0, typeof(LevelItemController), typeof(SpriteRenderer));
