@@ -27,10 +27,12 @@ public static class Storage
 				// The binder is consulted before objects are built, so one disallowed type aborts
 				// the whole load.
 				bf.Binder             = new SaveDataBinder();
-				FileStream      file  = File.Open(path, FileMode.Open);
-
-				data = (GameModel)bf.Deserialize(file);
-				file.Close();
+				// The file is closed whatever the read gives, so a refused file does not block the
+				// next save.
+				using (FileStream file = File.Open(path, FileMode.Open))
+				{
+					data = (GameModel)bf.Deserialize(file);
+				}
 			}
 		}
 		catch (Exception e)

@@ -361,6 +361,12 @@ public class LevelTests : HostTest
 		Assert.DoesNotContain(GameState.Game.Levels, l => l.Name == "1C");
 		Assert.Equal("GameRetry", Application.loadedLevelName);
 
+		// The unlocked level keeps the difficulty that the allowed levels give it.
+		GameState.Level.Set(2, 'C', true);
+		Exit(70);
+		Assert.Equal("3A", Storage.LoadGame().Level.Name);
+		Assert.Equal(2, Storage.LoadGame().Level.Difficulty);
+
 		GameState.Level.Set(6, 'C', true);
 		Exit(70);
 		Assert.Equal("FinalGame", Application.loadedLevelName);

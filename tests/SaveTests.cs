@@ -39,6 +39,10 @@ public class SaveTests : HostTest
 		NewGame();
 		Assert.Equal("1A", GameState.Level.Name);
 		Assert.Equal(GameConfig.MaxHealth, GameState.Player.Health);
+		// The refused file was closed, so the new game's first save replaces it.
+		GameState.Game.MusicEnabled = false;
+		GameFactory.Save();
+		Assert.False(Storage.LoadGame().MusicEnabled);
 	}
 
 	[Fact]

@@ -137,6 +137,13 @@ public class ScreenTests : HostTest
 		Assert.Equal("You won 5 lifetimes", title.text);
 		Assert.True(play.activeSelf);
 		Assert.Equal(GameConfig.MaxHealth, Storage.LoadGame().Player.Health);
+		Assert.Equal(DateTime.MinValue, Storage.LoadGame().Player.WaitHealth);
+
+		// A new run that loses the last life again waits again.
+		GameFactory.Load();
+		GameState.Player.Health = 0;
+		PlayerFactory.AddWaitTime();
+		Assert.True(GameState.Player.WaitHealth > DateTime.Now.AddMinutes(GameConfig.HealthPerMinute - 1));
 
 		Application.LoadLevel("MainMenu");
 		Engine.Frame();

@@ -70,6 +70,7 @@ namespace Controllers
                 {
                     Factories.LevelFactory.Save(next);
                     GameState.Level.LoadNext();
+                    GameState.Level.Difficulty = next.Difficulty;
                     Factories.GameFactory.Save();
                 }
                 else

@@ -65,6 +65,9 @@ namespace Controllers
 					return;
 				}
 			}
+			// Clearing WaitHealth, before the refill is saved, makes later frames skip the countdown
+			// branch.
+			GameState.Player.WaitHealth = DateTime.MinValue;
 			// Refills only from zero, so a player who still has lives keeps the current count.
 			if (GameState.Player.Health == 0)
 			{
@@ -78,8 +81,6 @@ namespace Controllers
 			else {
 				this.textTitle.GetComponent<TextMesh>().text = String.Format("You won {0} lifetimes", GameConfig.MaxHealth);
 			}
-			// Clearing WaitHealth makes later frames skip the countdown branch.
-			GameState.Player.WaitHealth = DateTime.MinValue;
 			this.textWait.SetActive(false);
 			this.imageTime.SetActive(false);
 			this.buttonPlay.SetActive(true);
