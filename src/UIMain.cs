@@ -63,8 +63,8 @@ public class UIMain : MonoBehaviour
 			GameState.Message = string.Empty;
 		}
 
-		// Escape opens the prompt, and a second press closes it and resumes play; it quits
-		// directly only when no confirm box is assigned.
+		// Escape opens the prompt, and a second press closes it and resumes play unless a notice
+		// is still open; it quits directly only when no confirm box is assigned.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if(confirmBox && !confirmBox.gameObject.activeSelf)
@@ -93,7 +93,7 @@ public class UIMain : MonoBehaviour
 			}
 			else if(confirmBox && confirmBox.gameObject.activeSelf)
 			{
-				if(_pauseGame)
+				if(_pauseGame && !(messageBox && messageBox.gameObject.activeSelf))
 				{
 					_pauseGame.ResumeSilent();
 				}

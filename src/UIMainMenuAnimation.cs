@@ -94,6 +94,8 @@ public class UIMainMenuAnimation : MonoBehaviour
 			}
 		}
 
+		CancelInvoke("ShowShareButton");
+
 		if(_shareButton)
 		{
 			_shareButton.SetActive(false);

@@ -237,7 +237,8 @@ public class LevelTests : HostTest
 
 		pause.Pause(true);
 		Engine.Frames(100);
-		Assert.True(GameObject.Find("PanelPause").activeSelf);
+		var panel = GameObject.Find("PanelPause");
+		var home = panel.transform.position;
 		Assert.Null(GameObject.Find("PanelScore"));
 		Assert.Null(GameObject.Find("Panel"));
 		Assert.True(player.GetComponent<Rigidbody2D>().sleeping);
@@ -246,14 +247,21 @@ public class LevelTests : HostTest
 		Assert.Equal(time, GameState.CurrentTime);
 
 		pause.Resume();
-		Engine.Frames(50);
-		Assert.Null(GameObject.Find("PanelPause"));
+		Engine.Frames(25);
+		Assert.True(panel.activeSelf);
+		Engine.Frames(30);
+		Assert.False(panel.activeSelf);
 		Assert.NotNull(GameObject.Find("PanelScore"));
 		Assert.NotNull(GameObject.Find("Panel"));
 		Assert.False(player.GetComponent<Rigidbody2D>().sleeping);
 		Assert.True(music.isPlaying);
 		Assert.NotEqual(at, flight.transform.position);
-		Assert.InRange(GameState.CurrentTime, time - 1.1f, time - 0.9f);
+		Assert.InRange(GameState.CurrentTime, time - 1.2f, time - 1f);
+		pause.Pause(true);
+		Engine.Frames(60);
+		Assert.Equal(home, panel.transform.position);
+		pause.Resume();
+		Engine.Frames(60);
 
 		pause.PauseSilent();
 		Assert.Null(GameObject.Find("PanelPause"));

@@ -9,7 +9,7 @@ namespace Amazon
 	}
 
 	/// <summary>
-	/// Values combine as bits; UnityLogger, 3, has both the 1 and 2 bits set.
+	/// Values combine as bits, one bit for each logger.
 	/// </summary>
 	[Flags]
 	public enum LoggingOptions
@@ -17,7 +17,7 @@ namespace Amazon
 		None              = 0,
 		Log4Net           = 1,
 		SystemDiagnostics = 2,
-		UnityLogger       = 3
+		UnityLogger       = 4
 	}
 
 	public enum ResponseLoggingOption

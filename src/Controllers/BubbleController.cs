@@ -124,7 +124,7 @@ namespace Controllers
                 if (targetGo != null)
                 {
                     //Mostrar o efeito de pontuação e destruir o itme coletável
-                    iTween.MoveTo(item.gameObject, iTween.Hash("x", targetGo.transform.position.x, "y", targetGo.transform.position.y, "time", 0.1f, "oncomplete", "DestroyItem", "oncompletetarget", gameObject, "easytype", iTween.EaseType.linear));
+                    iTween.MoveTo(item.gameObject, iTween.Hash("x", targetGo.transform.position.x, "y", targetGo.transform.position.y, "time", 0.1f, "oncomplete", "DestroyItem", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
                 }
                 else
                 {

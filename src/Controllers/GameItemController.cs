@@ -46,7 +46,7 @@ namespace Controllers
 			{
 				iTween.MoveTo(
 					this.item.gameObject,
-					iTween.Hash("x", starScore.transform.position.x, "y", starScore.transform.position.y, "time", .1f, "oncomplete", "DestroyItem", "oncompletetarget", this.gameObject, "easytype", iTween.EaseType.linear)
+					iTween.Hash("x", starScore.transform.position.x, "y", starScore.transform.position.y, "time", .1f, "oncomplete", "DestroyItem", "oncompletetarget", this.gameObject, "easetype", iTween.EaseType.linear)
 				);
 			}
 		}

@@ -156,11 +156,11 @@ namespace Controllers
 						iTween.Hash(
 							"y", this.canvasPause.gameObject.transform.position.y + 1000f,
 							"time", 1f,
-							"oncomplete", "HideCanvas", "oncompletetarget", this.canvasPause.gameObject)
+							"oncomplete", "HideCanvas", "oncompletetarget", this.gameObject)
 					);
 
-					// The panel is set inactive right away, so the HideCanvas completion callback
-					// repeats that step.
+					// The panel stays up for its slide; the HideCanvas completion callback sets it
+					// inactive.
 					HidePause ();
 				}
 			}
@@ -181,12 +181,15 @@ namespace Controllers
 		{
 			this.panelScore.SetActive (true);
 			this.canvasScore.gameObject.SetActive (true);
-			this.canvasPause.gameObject.SetActive (false);
 		}
 
+		/// <summary>
+		/// Hides the slid-out panel and puts it back in place, where the next pause slides it in.
+		/// </summary>
 		private void HideCanvas()
 		{
 			this.canvasPause.gameObject.SetActive (false);
+			this.canvasPause.position -= new Vector3(0f, 1000f, 0f);
 		}
 	}
 }

@@ -302,6 +302,14 @@ namespace UnityEngine
 		{
 			Engine.invokes.Add(new Engine.Timer { behaviour = this, method = methodName, due = Time.time + time });
 		}
+
+		/// <summary>
+		/// Drops this behaviour's pending calls of the named method.
+		/// </summary>
+		public void CancelInvoke(string methodName)
+		{
+			Engine.invokes.RemoveAll(t => t.behaviour == this && t.method == methodName);
+		}
 	}
 
 	/// <summary>
