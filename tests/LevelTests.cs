@@ -238,6 +238,7 @@ public class LevelTests : HostTest
 		pause.Pause(true);
 		Engine.Frames(100);
 		var panel = GameObject.Find("PanelPause");
+		Assert.True(panel.activeSelf);
 		var home = panel.transform.position;
 		Assert.Null(GameObject.Find("PanelScore"));
 		Assert.Null(GameObject.Find("Panel"));
