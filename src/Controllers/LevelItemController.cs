@@ -77,50 +77,51 @@ namespace Controllers
 			}
 
 			// Each star shows the best ratio of a period's ScoreHistory to its Score. Green means
-			// at least threshold 1, yellow at least 2, blue at least 3, and below 1 leaves the
-			// sprite unchanged.
-			float percentScoreA = GetPercentScore('A');
-			float percentScoreB = GetPercentScore('B');
-			float percentScoreC = GetPercentScore('C');
+			// at least that level's threshold 1, yellow at least 2, blue at least 3, and below 1
+			// leaves the sprite unchanged.
+			LevelModel levelA, levelB, levelC;
+			float percentScoreA = GetPercentScore('A', out levelA);
+			float percentScoreB = GetPercentScore('B', out levelB);
+			float percentScoreC = GetPercentScore('C', out levelC);
 
 			// Star 1
-			if (percentScoreA >= GameState.Level.GetMinScore(1) && percentScoreA < GameState.Level.GetMinScore(2))
+			if (percentScoreA >= levelA.GetMinScore(1) && percentScoreA < levelA.GetMinScore(2))
 			{
 				star1.GetComponent<SpriteRenderer>().sprite = starGreen;
 			}
-			else if (percentScoreA >= GameState.Level.GetMinScore(2) && percentScoreA < GameState.Level.GetMinScore(3))
+			else if (percentScoreA >= levelA.GetMinScore(2) && percentScoreA < levelA.GetMinScore(3))
 			{
 				star1.GetComponent<SpriteRenderer>().sprite = starYellow;
 			}
-			else if (percentScoreA >= GameState.Level.GetMinScore(3))
+			else if (percentScoreA >= levelA.GetMinScore(3))
 			{
 				star1.GetComponent<SpriteRenderer>().sprite = starBlue;
 			}
 
 			// Star 2
-			if (percentScoreB >= GameState.Level.GetMinScore(1) && percentScoreB < GameState.Level.GetMinScore(2))
+			if (percentScoreB >= levelB.GetMinScore(1) && percentScoreB < levelB.GetMinScore(2))
 			{
 				star2.GetComponent<SpriteRenderer>().sprite = starGreen;
 			}
-			else if (percentScoreB >= GameState.Level.GetMinScore(2) && percentScoreB < GameState.Level.GetMinScore(3))
+			else if (percentScoreB >= levelB.GetMinScore(2) && percentScoreB < levelB.GetMinScore(3))
 			{
 				star2.GetComponent<SpriteRenderer>().sprite = starYellow;
 			}
-			else if (percentScoreB >= GameState.Level.GetMinScore(3))
+			else if (percentScoreB >= levelB.GetMinScore(3))
 			{
 				star2.GetComponent<SpriteRenderer>().sprite = starBlue;
 			}
 
 			// Star 3
-			if (percentScoreC >= GameState.Level.GetMinScore(1) && percentScoreC < GameState.Level.GetMinScore(2))
+			if (percentScoreC >= levelC.GetMinScore(1) && percentScoreC < levelC.GetMinScore(2))
 			{
 				star3.GetComponent<SpriteRenderer>().sprite = starGreen;
 			}
-			else if (percentScoreC >= GameState.Level.GetMinScore(2) && percentScoreC < GameState.Level.GetMinScore(3))
+			else if (percentScoreC >= levelC.GetMinScore(2) && percentScoreC < levelC.GetMinScore(3))
 			{
 				star3.GetComponent<SpriteRenderer>().sprite = starYellow;
 			}
-			else if (percentScoreC >= GameState.Level.GetMinScore(3))
+			else if (percentScoreC >= levelC.GetMinScore(3))
 			{
 				star3.GetComponent<SpriteRenderer>().sprite = starBlue;
 			}
@@ -129,18 +130,23 @@ namespace Controllers
 		/// <summary>
 		/// Returns ScoreHistory / Score * 100 for the matching saved level, e.g. 450/600 gives 75.
 		/// It returns 0 when there is no match or Score is 0, which avoids dividing by zero. If
-		/// several entries match, the last one wins.
+		/// several entries match, the last one wins. The matching level, whose thresholds grade
+		/// the star, is given back; with no match, a new level of this number and period.
 		/// </summary>
-		private float GetPercentScore(char period)
+		private float GetPercentScore(char period, out LevelModel graded)
 		{
 			float percentScore = 0f;
+			graded = new LevelModel(this.number, period);
 
 			foreach (LevelModel level in GameState.Game.Levels)
 			{
 				if (level.GetNumber() == this.number &&
 					level.GetPeriod() == period &&
 					level.Score > 0)
+				{
 					percentScore = ((float)level.ScoreHistory / (float)level.Score) * 100;
+					graded = level;
+				}
 			}
 
 			return percentScore;
