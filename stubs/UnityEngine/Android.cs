@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		private static readonly Dictionary<string, object> statics = new Dictionary<string, object>
 		{
@@ -34,10 +34,20 @@ namespace UnityEngine
 			calls.Add(call.ToArray());
 		}
 
+		/// <summary>
+		/// A call typed as an object returns this object, as the Intent's builder calls do.
+		/// </summary>
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
 			Call(methodName, args);
-			return default(ReturnType);
+			return this is ReturnType self ? self : default(ReturnType);
+		}
+
+		/// <summary>
+		/// No Java reference is held here, so there is nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)

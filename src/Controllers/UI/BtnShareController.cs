@@ -49,16 +49,16 @@ namespace Controllers.UI
         /// </summary>
         private void ShareAndroid(string subject, string text)
         {
-            var intentClass = new AndroidJavaClass("android.content.Intent");
-            var intentObject = new AndroidJavaObject("android.content.Intent");
+            using var intentClass = new AndroidJavaClass("android.content.Intent");
+            using var intentObject = new AndroidJavaObject("android.content.Intent");
             // Each setAction, setType and putExtra call returns the Intent itself, which is why
-            // the calls are typed as AndroidJavaObject.
-            intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-            intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), text);
-            var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            var currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+            // the calls are typed as AndroidJavaObject; each returned reference is released.
+            intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND")).Dispose();
+            intentObject.Call<AndroidJavaObject>("setType", "text/plain").Dispose();
+            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject).Dispose();
+            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), text).Dispose();
+            using var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using var currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("startActivity", intentObject);
         }
 
