@@ -11,7 +11,7 @@ public class ButtonSoundMusic : BaseController
 {
     Image imageDisable;
     Button button;
-    SoundManagerController soudManager;
+    SoundManagerController soundManager;
 
 	void Start()
 	{
@@ -24,7 +24,7 @@ public class ButtonSoundMusic : BaseController
             if (img.name == "ImageDisable") { imageDisable = img; break; }
         }
 
-        soudManager = FindObjectOfType<SoundManagerController>();
+        soundManager = FindObjectOfType<SoundManagerController>();
 
         button.onClick.AddListener(() => { OnMouseDown(); });
 
@@ -42,10 +42,10 @@ public class ButtonSoundMusic : BaseController
             GameState.Game.SoundEnabled = !GameState.Game.SoundEnabled;
 
             //Toca o som para testes
-            if(GameState.Game.SoundEnabled && soudManager)
+            if(GameState.Game.SoundEnabled && soundManager)
             {
                 // A sample sound plays only when sound is switched on.
-                soudManager.PlayBubble();
+                soundManager.PlayBubble();
             }
 
         }

@@ -29,7 +29,7 @@ public class MainMenuLoader : BaseController
 		AdsFactory.RequestBannerExit();
 
 		if (GameState.bannerGameOver == null)  {
-			GameState.bannerGameOver = AdsFactory.RequestBunnerGameOver();
+			GameState.bannerGameOver = AdsFactory.RequestBannerGameOver();
 			// The banner is hidden right after its request and shown later through
 			// GameState.bannerGameOver.
 			GameState.bannerGameOver.Hide();

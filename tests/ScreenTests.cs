@@ -116,7 +116,7 @@ public class ScreenTests : HostTest
 	{
 		NewGame();
 		GameState.Player.Health = 0;
-		GameState.bannerGameOver = AdsFactory.RequestBunnerGameOver();
+		GameState.bannerGameOver = AdsFactory.RequestBannerGameOver();
 		GameState.bannerGameOver.Hide();
 		new GameObject("GameOver", typeof(GameOverController));
 		var play = new GameObject("BtnPlay");

@@ -155,9 +155,9 @@ namespace Controllers
 		/// <summary>
 		/// Only true changes the padlock sprite; false leaves it as it is.
 		/// </summary>
-		public void Allow (bool allwed)
+		public void Allow (bool allowed)
 		{
-			if (allwed)
+			if (allowed)
 			{
 				padlock.GetComponent<SpriteRenderer>().sprite = this.padlockEnabled;
 			}

@@ -8,7 +8,7 @@ namespace Factories
     /// </summary>
     public class AdsFactory : BaseFactory
     {
-        public static BannerView RequestBunnerGameOver()
+        public static BannerView RequestBannerGameOver()
         {
             var id = "YOUR_BANNER_AD_UNIT_ID";
 			// The banner starts loading right away; callers hide it until it is needed.

@@ -11,11 +11,11 @@ namespace Factories
     /// </summary>
     public class ModelFactory : BaseFactory
     {
-        public static T Clone<T>(T type)
+        public static T Clone<T>(T value)
         {
             try
             {
-                var json = JsonConvert.SerializeObject(type);
+                var json = JsonConvert.SerializeObject(value);
                 var copy = JsonConvert.DeserializeObject<T>(json);
 
                 if (copy != null)

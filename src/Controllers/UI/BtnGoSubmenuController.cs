@@ -10,12 +10,12 @@ namespace Controllers.UI
     /// </summary>
     public class BtnGoSubmenuController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
 
         private void Start()
         {
             GameFactory.Reload();
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
         }
 
         private void OnMouseDown()
@@ -28,17 +28,17 @@ namespace Controllers.UI
             iTween.PunchScale(this.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.2f, 0f), "time", 0.5f,
                 "oncomplete", "OnGoSubmenu", "oncompletetarget", this.gameObject));
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
         }
 
         private void OnGoSubmenu()
         {
-            var sunmenuPos = GameObject.Find("SubmenuArea").transform.position;
+            var submenuPos = GameObject.Find("SubmenuArea").transform.position;
 
             // The camera moves only along x, keeping its y and z; the banner appears when the move
             // completes.
-            iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", sunmenuPos.x, "time", 0.5f,
+            iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", submenuPos.x, "time", 0.5f,
                 "oncomplete", "OnBanner", "oncompletetarget", this.gameObject));
         }
 

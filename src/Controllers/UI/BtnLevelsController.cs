@@ -9,11 +9,11 @@ namespace Controllers.UI
     /// </summary>
     public class BtnLevelsController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
 
         private void Start()
         {
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
 
             // GetComponentInChildren throws here if the button has no TextMesh child.
             if (Application.systemLanguage == SystemLanguage.Portuguese)
@@ -28,8 +28,8 @@ namespace Controllers.UI
             iTween.PunchScale(this.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.2f, 0f), "time", 0.5f,
                 "oncomplete", "OnMenu", "oncompletetarget", this.gameObject));
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
         }
 
         private void OnMenu()

@@ -8,11 +8,11 @@ namespace Controllers.UI
     /// </summary>
     public class BtnMenuController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
 
         private void Start()
         {
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
 
             // The Portuguese label is also "Menu", so it is written only to keep this pattern the
             // same as the other buttons.
@@ -28,8 +28,8 @@ namespace Controllers.UI
             iTween.PunchScale(this.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.2f, 0f), "time", 0.5f,
                 "oncomplete", "OnMenu", "oncompletetarget", this.gameObject));
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
         }
 
         private void OnMenu()

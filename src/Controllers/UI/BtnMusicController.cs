@@ -9,7 +9,7 @@ namespace Controllers.UI
     /// </summary>
     public class BtnMusicController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
         public Sprite spriteOff;
         private Sprite spriteOn;
         private SpriteRenderer spriteRenderer;
@@ -17,7 +17,7 @@ namespace Controllers.UI
         private void Start()
         {
             GameFactory.Reload();
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
             this.spriteRenderer = this.gameObject.GetComponent<SpriteRenderer>();
             // The sprite set in the editor is taken as the "on" image, so it must be read before
             // the sprite is changed.
@@ -49,8 +49,8 @@ namespace Controllers.UI
             // and cloud storage.
             GameState.Game.MusicEnabled = !GameState.Game.MusicEnabled;
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
 
             GameFactory.Save();
         }

@@ -8,11 +8,11 @@ namespace Controllers.UI
     /// </summary>
     public class BtnPlayController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
 
         private void Start()
         {
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
 
             if (Application.systemLanguage == SystemLanguage.Portuguese)
                 this.gameObject.GetComponentInChildren<TextMesh>().text = "Jogar";
@@ -25,8 +25,8 @@ namespace Controllers.UI
             iTween.PunchScale(this.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.2f, 0f), "time", 0.5f,
                 "oncomplete", "OnPlay", "oncompletetarget", this.gameObject));
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
         }
 
         private void OnPlay()

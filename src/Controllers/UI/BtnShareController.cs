@@ -9,13 +9,13 @@ namespace Controllers.UI
     /// </summary>
     public class BtnShareController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
         private TextMesh textMesh;
 
         private void Start()
         {
             GameFactory.Reload();
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
             this.textMesh = this.gameObject.GetComponentInChildren<TextMesh>();
 
             // The TextMesh is checked for null because this button may have no label child.
@@ -34,8 +34,8 @@ namespace Controllers.UI
             iTween.PunchScale(this.gameObject, iTween.Hash("amount", new Vector3(0.2f, 0.2f, 0f), "time", 0.5f,
                 "oncomplete", "OnShare", "oncompletetarget", this.gameObject));
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
         }
 
         private void OnShare()

@@ -9,7 +9,7 @@ namespace Controllers.UI
     /// </summary>
     public class BtnSoundController : BaseController
     {
-        private SoundManagerController soudManager;
+        private SoundManagerController soundManager;
         public Sprite spriteOff;
         private Sprite spriteOn;
         private SpriteRenderer spriteRenderer;
@@ -17,7 +17,7 @@ namespace Controllers.UI
         private void Start()
         {
             GameFactory.Reload();
-            this.soudManager = FindObjectOfType<SoundManagerController>();
+            this.soundManager = FindObjectOfType<SoundManagerController>();
             this.spriteRenderer = this.gameObject.GetComponent<SpriteRenderer>();
             this.spriteOn = this.spriteRenderer.sprite;
 
@@ -43,8 +43,8 @@ namespace Controllers.UI
             // been turned on.
             GameState.Game.SoundEnabled = !GameState.Game.SoundEnabled;
 
-            if (GameState.Game.SoundEnabled && this.soudManager)
-                this.soudManager.PlayBubble();
+            if (GameState.Game.SoundEnabled && this.soundManager)
+                this.soundManager.PlayBubble();
 
             // Saving writes locally and to the cloud, then reloads the game state.
             GameFactory.Save();
