@@ -20,7 +20,7 @@ namespace Controllers
             float targetaspect = 1.0f / 1.0f ;
 
             // determine the game window's current aspect ratio
-            float windowaspect = (float)Screen.width / (float)Screen.height;
+            float windowaspect = (float)Screen.width / Screen.height;
 
             // current viewport height should be scaled by this amount
             float scaleheight = windowaspect / targetaspect;

@@ -144,7 +144,7 @@ namespace Controllers
 					level.GetPeriod() == period &&
 					level.Score > 0)
 				{
-					percentScore = ((float)level.ScoreHistory / (float)level.Score) * 100;
+					percentScore = ((float)level.ScoreHistory / level.Score) * 100;
 					graded = level;
 				}
 			}

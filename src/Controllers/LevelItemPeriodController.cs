@@ -82,17 +82,17 @@ namespace Controllers
 		void SelectPeriod()
 		{
 			Transform[] childTransforms = levelItem.GetComponentsInChildren<Transform> ();
-			foreach (Transform up in childTransforms)
+			foreach (Transform sibling in childTransforms)
 			{
-				if (transform.name != up.name &&
-					(up.name == "morning" ||
-					up.name == "afternoon" ||
-					up.name == "night"))
+				if (transform.name != sibling.name &&
+					(sibling.name == "morning" ||
+					sibling.name == "afternoon" ||
+					sibling.name == "night"))
 				{
-					up.GetComponent<LevelItemPeriodController>().selected = false;
-					if (up.transform.position.y != this.startY)
+					sibling.GetComponent<LevelItemPeriodController>().selected = false;
+					if (sibling.transform.position.y != this.startY)
 						iTween.MoveTo(
-							up.gameObject,
+							sibling.gameObject,
 							iTween.Hash("y", this.startY, "time", .2f)
 						);
 				}

@@ -63,7 +63,7 @@ namespace Controllers
 			
 			if (canvasGame != null)
 			{
-				RectTransform[] objs = canvasGame.GetComponentsInChildren<RectTransform>(true) as RectTransform[];
+				RectTransform[] objs = canvasGame.GetComponentsInChildren<RectTransform>(true);
 				foreach (RectTransform obj in objs)
 				{
 					if (obj.name == "PanelPause")
